@@ -11,7 +11,7 @@ namespace TitleScene
 	public class HandoverControl :  ControlBase
 	{
         [SerializeField, SetComponent("this")]
-		TitleView _ViewBase;
+		TitleFView _ViewBase;
 
 		void Awake()
 		{

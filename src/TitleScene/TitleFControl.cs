@@ -85,7 +85,7 @@ namespace TitleScene
 
             titleMode = TitleMode.setting;
 
-            _ViewBase.StartSettingMotion();
+            StartCoroutine(_ViewBase.StartSettingMotion());
 
             CoreModalControl.Instance.ActiveModal("SettingControl");
         }
@@ -107,7 +107,7 @@ namespace TitleScene
             OnlockInput();
             titleMode = TitleMode.debug; 
             Debug.Log("start.root");
-            GameDataSaveSet.Instance.advDataControlUser.advMode = AdvSystem.AdvMode.normal;   
+            GameDataSaveSet.Instance.advDataControlUser.advMode = CoreSystem.AdvSystem.AdvMode.normal;   
 
             CoreModalControl.Instance.RestorModalGoNode("tutorial");
 
@@ -236,7 +236,7 @@ namespace TitleScene
 
                 if (bgmAudioClip != null)
                 {
-                    SoundManager.SoundManager5.Instance.PlayBgm(bgmAudioClip, _bgmName, 0);
+                    CoreSystem.SoundManager.SoundManager5.Instance.PlayBgm(bgmAudioClip, _bgmName, 0);
                 }
             }
         }
