@@ -6,8 +6,9 @@ using UnityEngine.EventSystems;
 namespace CoreSystem
 {
 	/// <summary>
-	/// The stack of open modal screens, on the root object CoreSystem. Each frame the top modal,
-	/// unless its input is locked, gets OnKeyUpdate, a right click and a left click.
+	/// The stack of open modal screens, on the root object CoreSystem. Each frame, after the
+	/// Updates of the screens, the top modal gets OnKeyUpdate, a right click and a left click,
+	/// unless its input is locked.
 	/// </summary>
 	public class CoreModalControl : CoreMonoBehaviour
 	{
@@ -27,7 +28,7 @@ namespace CoreSystem
 			Instance = this;
 		}
 
-		private void Update()
+		private void LateUpdate()
 		{
 			this._modals.RemoveAll(m => !m.control);
 			if(this._modals.Count == 0)

@@ -1,9 +1,11 @@
 // Stand-ins for the game's systems outside these scripts: asset bundles, sound and the save/load
-// mode (a quick save keeps the ADV page; a quick load reloads the ADV scene at that page).
+// mode (a quick save keeps the ADV page; a quick load blacks the screen out and reloads the ADV
+// scene at that page).
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using CoreSystem.AdvSystem;
 
 namespace CoreSystem
@@ -49,6 +51,7 @@ namespace CoreSystem
 		public void QuickLoadCall()
 		{
 			GameDataSaveSet.Instance.advDataControlUser.isLoaded = true;
+			GameObject.Find("CoreSystem/FrontView").GetComponent<Image>().color = Color.black;
 			CoreModalControl.Instance.RestorModal();
 			SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 		}

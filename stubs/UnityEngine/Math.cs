@@ -58,7 +58,7 @@ namespace UnityEngine
 	{
 		public static string Of(params float[] values)
 		{
-			return "(" + string.Join(", ", Array.ConvertAll(values, v => v.ToString("0.###", CultureInfo.InvariantCulture))) + ")";
+			return "(" + string.Join(", ", Array.ConvertAll(values, v => (v == 0 ? 0f : v).ToString("0.###", CultureInfo.InvariantCulture))) + ")";
 		}
 	}
 
