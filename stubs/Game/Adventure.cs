@@ -152,7 +152,6 @@ namespace CoreSystem.AdvSystem
 	public class CanvasSelectHandler : CoreMonoBehaviour
 	{
 		public bool IsShow;
-		public int selected = -1;
 
 		[SetComponent("Select0")]
 		public GameObject firstSelected;
@@ -168,7 +167,6 @@ namespace CoreSystem.AdvSystem
 
 		public void Show(string[] choices)
 		{
-			this.selected = -1;
 			for(int i = 0; i < choices.Length; i++)
 			{
 				GameObject choice = this.transform.GetChild(i).gameObject;
@@ -181,8 +179,8 @@ namespace CoreSystem.AdvSystem
 
 		public void OnChoice(int index)
 		{
+			CDebug.Logx(CDEnum.ADV, "choice " + index);
 			this.SelectReset();
-			this.selected = index;
 		}
 	}
 

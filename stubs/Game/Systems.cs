@@ -60,23 +60,18 @@ namespace CoreSystem
 
 namespace CoreSystem.SoundManager
 {
-	/** Plays nothing: it logs and records what would play. */
+	/** Plays nothing: it logs what would play. */
 	public class SoundManager5
 	{
 		public static SoundManager5 Instance { get; } = new SoundManager5();
 
-		/** The BGM playing, null for none. */
-		public string bgm;
-
 		public void PlayBgm(AudioClip clip, string name, float fadeTime)
 		{
-			this.bgm = name;
 			Debug.Log("PlayBgm " + name);
 		}
 
 		public void StopBgm(float fadeTime)
 		{
-			this.bgm = null;
 			Debug.Log("StopBgm");
 		}
 
