@@ -25,7 +25,6 @@ namespace UnityEngine
 			if(o is GameObject go)
 			{
 				go.transform.SetParent(null);
-				Player.roots.Remove(go);
 				foreach(var c in go.components) c.destroyed = true;
 				foreach(var child in go.transform.children.ToArray()) Destroy(child.gameObject);
 			}
