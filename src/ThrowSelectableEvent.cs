@@ -49,19 +49,18 @@ public class ThrowSelectableEvent : MonoBehaviour, ISelectHandler
                 case SelectDirect.up:
                     Debug.Log("ThrowEventInvoke.selectOnUp= " + s.navigation.selectOnUp);
                     Debug.Log("ThrowEventInvoke.currentSelectedGameObject= " + EventSystem.current.currentSelectedGameObject);
-                    // Throws if no up neighbour is assigned in navigation.
-                    s.navigation.selectOnUp.Select();
+                    // The neighbour comes from navigation, explicit or automatic; with none, focus stays.
+                    s.FindSelectableOnUp()?.Select();
                     Debug.Log("ThrowEventInvoke.currentSelectedGameObject= " + EventSystem.current.currentSelectedGameObject);
                     break;
                 case SelectDirect.down:
-                    // Explicit navigation targets are required; an empty slot is null here.
-                    s.navigation.selectOnDown.Select();
+                    s.FindSelectableOnDown()?.Select();
                     break;
                 case SelectDirect.left:
-                    s.navigation.selectOnLeft.Select();
+                    s.FindSelectableOnLeft()?.Select();
                     break;
                 case SelectDirect.right:
-                    s.navigation.selectOnRight.Select();
+                    s.FindSelectableOnRight()?.Select();
                     break;
             }
         }

@@ -137,6 +137,12 @@ public class PartsTests
 		GameObject.Find("Menu/Next").GetComponent<ThrowSelectableEvent>().selectDirection = ThrowSelectableEvent.SelectDirect.none;
 		Assert.Empty(Host.Log(() => SelectInAFrame("Menu/Next")));
 		Assert.Same(GameObject.Find("Menu/Next"), EventSystem.current.currentSelectedGameObject);
+		GameObject.Find("Menu/Next").GetComponent<ThrowSelectableEvent>().selectDirection = ThrowSelectableEvent.SelectDirect.left;
+		SelectInAFrame("Menu/Next");
+		Assert.Same(GameObject.Find("Menu/Next"), EventSystem.current.currentSelectedGameObject);
+		GameObject.Find("Menu/Stop").transform.localPosition = new Vector3(-100, 0, 0);
+		SelectInAFrame("Menu/Next");
+		Assert.Same(GameObject.Find("Menu/Stop"), EventSystem.current.currentSelectedGameObject);
 	}
 
 	[Fact]

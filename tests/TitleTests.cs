@@ -95,7 +95,8 @@ public class TitleTests
 		Assert.Equal(0f, Z());
 		Assert.Equal(1f, Logo());
 		Assert.Equal(0.25f, Logob());
-		Assert.Equal(60f, UiY());
+		Assert.Equal(1f, PanelAlpha());
+		Assert.Equal(25f, UiY());
 	}
 
 	[Theory, InlineData("Title"), InlineData("TitleF")]
@@ -112,10 +113,10 @@ public class TitleTests
 	}
 
 	[Theory]
-	[InlineData("Title", "TutorialButton", "debug")]
-	[InlineData("TitleF", "TutorialButton", "debug")]
-	[InlineData("Title", "DebugButton", "tutorial")]
-	[InlineData("TitleF", "DebugButton", "tutorial")]
+	[InlineData("Title", "TutorialButton", "tutorial")]
+	[InlineData("TitleF", "TutorialButton", "tutorial")]
+	[InlineData("Title", "DebugButton", "debug")]
+	[InlineData("TitleF", "DebugButton", "debug")]
 	public void TutorialAndDebugStartGoToTheirNodes(string scene, string button, string node)
 	{
 		Open(scene);

@@ -109,7 +109,7 @@ namespace TitleScene
             Debug.Log("start.root");
             GameDataSaveSet.Instance.advDataControlUser.advMode = CoreSystem.AdvSystem.AdvMode.normal;   
 
-            CoreModalControl.Instance.RestorModalGoNode("tutorial");
+            CoreModalControl.Instance.RestorModalGoNode("debug");
 
         }
 
@@ -132,7 +132,7 @@ namespace TitleScene
 
             GameDataSaveSet.Instance.advDataControlUser.RecollectionMode = true;
 
-            CoreModalControl.Instance.RestorModalGoNode("debug");
+            CoreModalControl.Instance.RestorModalGoNode("tutorial");
         }
 
         public IEnumerator SceneTutorial()

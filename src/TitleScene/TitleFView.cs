@@ -179,16 +179,16 @@ namespace TitleScene
         public IEnumerator StartSettingBackMotion()
         {
             // Returning from settings reverses StartSettingMotion. The camera goes back to z=0 and
-            // the logos and UI panel return after a 0.5 s delay. Unlike the outgoing motion, these
-            // fields are not null-checked.
+            // the logos, button panel and UI panel return after a 0.5 s delay. Unlike the outgoing
+            // motion, these fields are not null-checked.
             _MainCamera.transform.DOLocalMove(new Vector3(0, 0, 0), 1f).SetEase(Ease.InOutCubic);
 
             _Logo.DOFade(1, 0.5f).SetDelay(0.5f).SetEase(Ease.Linear);
             // The second logo returns to a quarter alpha, not full opacity.
             _Logob.DOFade(0.25f, 0.5f).SetDelay(0.5f).SetEase(Ease.Linear);
-            // A y of 60 matches the resting position that StopMotion sets. ShowMotion itself ends
-            // the UI panel at y=25.
-            _UiPanel.DOAnchorPosY(60, 0.5f).SetDelay(0.5f).SetEase(Ease.OutQuart);
+            _Panel.GetComponent<CanvasGroup>().DOFade(1, 0.5f).SetDelay(0.5f).SetEase(Ease.Linear);
+            // A y of 25 matches where ShowMotion leaves the UI panel.
+            _UiPanel.DOAnchorPosY(25, 0.5f).SetDelay(0.5f).SetEase(Ease.OutQuart);
 
             yield return new WaitForSecondsRealtime(1f);
         }

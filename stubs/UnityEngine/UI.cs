@@ -38,6 +38,20 @@ namespace UnityEngine.UI
 	{
 		public Navigation navigation;
 		public void Select() { EventSystem.current.SetSelectedGameObject(this.gameObject); }
+		public Selectable FindSelectableOnUp() { return this.FindSelectable(this.navigation.selectOnUp, 0, 1); }
+		public Selectable FindSelectableOnDown() { return this.FindSelectable(this.navigation.selectOnDown, 0, -1); }
+		public Selectable FindSelectableOnLeft() { return this.FindSelectable(this.navigation.selectOnLeft, -1, 0); }
+		public Selectable FindSelectableOnRight() { return this.FindSelectable(this.navigation.selectOnRight, 1, 0); }
+
+		/** The neighbour set in navigation, else (automatic navigation) the nearest other selectable that lies that way, or null. */
+		Selectable FindSelectable(Selectable neighbour, float x, float y)
+		{
+			if(neighbour != null) return neighbour;
+			Vector3 p = this.transform.localPosition;
+			return Object.FindObjectsOfType<Selectable>()
+				.Where(s => s != this && (s.transform.localPosition.x - p.x) * x + (s.transform.localPosition.y - p.y) * y > 0)
+				.OrderBy(s => (s.transform.localPosition - p).magnitude).FirstOrDefault();
+		}
 		public virtual void OnSelect(BaseEventData eventData) { }
 		internal override string Describe() { return EventSystem.current.currentSelectedGameObject == this.gameObject ? "(selected)" : null; }
 	}
