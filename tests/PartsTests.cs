@@ -41,7 +41,7 @@ public class PartsTests
 		Host.Play("Adv");
 		Host.Run(1);
 		var menu = Menu();
-		var items = menu.GetMethodtlist();
+		var items = menu.GetMethodList();
 		Assert.Equal(new[] { "Debug Level", "difficulty", "difficulty2", "ミッションフルオープン=False", "デバグ表示=False", "既読全削除" }, items.Select(m => m.Title));
 		Assert.NotEmpty(SystemDataSet.Save.advDataControl.readLog);
 		items[0].Value = "2";
@@ -65,7 +65,7 @@ public class PartsTests
 	{
 		GameDataSaveSet.Instance = new GameDataSaveSet();
 		var menu = Menu();
-		var items = menu.GetMethodtlist();
+		var items = menu.GetMethodList();
 		GameDataSaveSet.Instance.userGameData.difficulty = 5;
 		SystemDataSet.Save.advDataControl.readLog.Add("page");
 		menu.UpdateEventCall(items[1]);
@@ -81,7 +81,7 @@ public class PartsTests
 	{
 		GameDataSaveSet.Instance = null;
 		var menu = Menu();
-		var items = menu.GetMethodtlist();
+		var items = menu.GetMethodList();
 		items[1].Value = "3";
 		items[2].Value = "4";
 		menu.EventCall(1);

@@ -38,7 +38,7 @@ namespace CoreSystem
         /// <summary>
         /// Lazily created singleton; the constructor scans all methods at creation.
         /// </summary>
-        private static DebugSwitchFunction _instace = null;
+        private static DebugSwitchFunction _instance = null;
 //==============================
 //	classOperator
            
@@ -52,15 +52,15 @@ namespace CoreSystem
             get
             {
                 // Not thread-safe; intended for main-thread use.
-                if(_instace == null)
+                if(_instance == null)
                 {
-                    _instace = new DebugSwitchFunction();
+                    _instance = new DebugSwitchFunction();
                 }
-                return _instace;
+                return _instance;
             }
         }
 
-        public class Methodtlists
+        public class MethodEntry
         {
             public string Title;
             public string Format;
@@ -72,28 +72,28 @@ namespace CoreSystem
             public string Value = string.Empty;
         }
 
-        List<Methodtlists> _methodtlist = new List<Methodtlists>();
+        List<MethodEntry> _methodList = new List<MethodEntry>();
 
-        public List<Methodtlists> GetMethodtlist()
+        public List<MethodEntry> GetMethodList()
         {
-            return _methodtlist;
+            return _methodList;
         }
 
         public void EventCall(int i)
         {
             // Negative indexes are not rejected and would throw from the list.
-            if(i < _methodtlist.Count)
+            if(i < _methodList.Count)
             {
-                EventCall(_methodtlist[i]);
+                EventCall(_methodList[i]);
             }
         }
 
-        public void EventCall(Methodtlists m)
+        public void EventCall(MethodEntry m)
         {
             // Switch is checked before Edit, so a method marked both is called with two arguments.
             if(m.Switch)
             {
-                var result = m.Method.Invoke(null,new object[]{this,true});
+                m.Method.Invoke(null,new object[]{this,true});
             }
             else if(m.Edit)
             {
@@ -112,7 +112,7 @@ namespace CoreSystem
         /// Calls the method with false to read its current value without changing it, then
         /// refreshes the title.
         /// </summary>
-        public void UpdateEventCall(Methodtlists m)
+        public void UpdateEventCall(MethodEntry m)
         {
             if(m.Switch)
             {
@@ -139,7 +139,7 @@ namespace CoreSystem
         public void GetEventList()
         {
             // Rebuilds from scratch so repeated calls do not duplicate entries.
-            _methodtlist.Clear();
+            _methodList.Clear();
             // Only classes in this exact namespace of the executing assembly are scanned.
             string Nspace = "DebugSwitchFunctionSet";
     		var assembly = System.Reflection.Assembly.GetExecutingAssembly();
@@ -167,7 +167,7 @@ namespace CoreSystem
                     {
     					var attribute = att[0] as CoreDebugEventSetAttribute;
 
-                        Methodtlists mt = new Methodtlists();
+                        MethodEntry mt = new MethodEntry();
                         mt.Format = attribute.Title;
                         mt.Name = method.Name;
                         mt.Method = method;
@@ -177,7 +177,7 @@ namespace CoreSystem
                         // Reads the initial value before the entry is listed, so every method is
                         // invoked once with false during the scan.
                         UpdateEventCall(mt);
-                        _methodtlist.Add(mt);
+                        _methodList.Add(mt);
     			    }
     		    }
     		}
