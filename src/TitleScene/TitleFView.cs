@@ -249,7 +249,7 @@ namespace TitleScene
             _Panel.GetComponent<CanvasGroup>().alpha = 0;
             _Panel.GetComponent<CanvasGroup>().DOFade(1, 1f).SetDelay(2.0f).SetEase(Ease.Linear);
 
-            _UiPanel.anchoredPosition = new Vector2(0, 00);
+            _UiPanel.anchoredPosition = new Vector2(0, 0);
             _UiPanel.DOAnchorPos(new Vector2(0, 25), 1f).SetDelay(2.0f).SetEase(Ease.OutCubic);
 
             // The wait is 3.5 s because the longest tweens end then: panel and UI fades run from
@@ -297,11 +297,10 @@ namespace TitleScene
         /// </summary>
         public override void SetInitialize(object obj)
         {
-            var gpu = SystemInfo.graphicsDeviceType;
             Resolution resolution = Screen.currentResolution;
             // The system line shows OS, graphics API, GPU name with memory in MB, and the current
             // resolution and refresh rate, for example "1920x1080@60Hz".
-            _SystemText.text = $"{string.Empty} {SystemInfo.operatingSystem} {SystemInfo.graphicsDeviceType} {SystemInfo.graphicsDeviceName}" +
+            _SystemText.text = $" {SystemInfo.operatingSystem} {SystemInfo.graphicsDeviceType} {SystemInfo.graphicsDeviceName}" +
                 $"/{SystemInfo.graphicsMemorySize}MB {resolution.width}x{resolution.height}@{resolution.refreshRate}Hz";
 
             _GameText.text = $"Version {GameDatas.Instance.gameVersion} {GameDatas.Instance.AppendVersion}";

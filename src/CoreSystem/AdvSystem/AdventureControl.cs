@@ -84,7 +84,6 @@ namespace CoreSystem.AdvSystem
 					}
 				}
 			}
-			return;
 		}
 
 		/** 内部処理を止める */
@@ -349,18 +348,18 @@ namespace CoreSystem.AdvSystem
 			if(this._AdvCanvasLogHandler.IsShow == false)
 			{
 				this.OnlockInput();
-				GameObject gameObject = this._AdvCanvasLogHandler.gameObject;
-				if(gameObject != null)
+				GameObject logObject = this._AdvCanvasLogHandler.gameObject;
+				if(logObject != null)
 				{
 					// During a choice, focus returns to the first choice button; otherwise it
 					// returns to the page button.
 					if(controlData.stageStatus == AdvStageStatus.execViewSelector)
 					{
-						CoreModalControl.Instance.ActiveModal(gameObject, this._CanvasSelect.firstSelected);
+						CoreModalControl.Instance.ActiveModal(logObject, this._CanvasSelect.firstSelected);
 					}
 					else
 					{
-						CoreModalControl.Instance.ActiveModal(gameObject, this._uiControl.PageButton);
+						CoreModalControl.Instance.ActiveModal(logObject, this._uiControl.PageButton);
 					}
 				}
 			}
