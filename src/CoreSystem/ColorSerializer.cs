@@ -150,12 +150,7 @@ namespace CoreSystem
         /// </summary>
         public static Color ToRGBA8(int r,int g,int b,int a)
         {
-            float wr = r / 255.0f;
-            float wg = g / 255.0f;
-            float wb = b / 255.0f;
-            float wa = a / 255.0f;
-
-            return new Color(wr,wg,wb,wa);
+            return new Color(r / 255.0f,g / 255.0f,b / 255.0f,a / 255.0f);
         }
 
         /// <summary>

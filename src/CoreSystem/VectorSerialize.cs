@@ -111,8 +111,7 @@ namespace CoreSystem
         {
             float xDiff = p2.x - p1.x;
             float yDiff = p2.y - p1.y;
-            float r = Mathf.Atan2(yDiff, xDiff);
-            return r * Mathf.Rad2Deg;
+            return Mathf.Atan2(yDiff, xDiff) * Mathf.Rad2Deg;
         }
 
         /// <summary>
@@ -144,8 +143,7 @@ namespace CoreSystem
 
             float sx = dest.x - from.x;
             float sy = dest.y - from.y;
-            float r = Mathf.Sqrt(sx * sx + sy * sy);
-            return r;
+            return Mathf.Sqrt(sx * sx + sy * sy);
         }
 
         public static Vector2 GetAbs(Vector2 v)
@@ -283,8 +281,7 @@ namespace CoreSystem
             float sx = dest.x - from.x;
             float sy = dest.y - from.y;
             float sz = dest.z - from.z;
-            float r = Mathf.Sqrt(sx * sx + sy * sy + sz * sz);
-            return r;
+            return Mathf.Sqrt(sx * sx + sy * sy + sz * sz);
         }
 
         /// <summary>
